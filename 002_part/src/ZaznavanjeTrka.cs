@@ -62,7 +62,7 @@ public class ZaznavanjeTrka:MonoBehaviour{
 	if (line==null){
 		break;
 	}
-	if (tocke > int.Parse(line.Substring(line.IndexOf("*"),line.LastIndexOf("*")))){
+	if (tocke > int.Parse(line.Substring(line.IndexOf("*")+1,line.LastIndexOf("*")-line.IndexOf("*")-1))){
 		mesto = i;
 		return mesto;
 		}
