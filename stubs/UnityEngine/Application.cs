@@ -9,7 +9,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		// A folder that a test can point elsewhere.
-		public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Igra");
+		public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "Igra");
 		public static int loadedLevel;
 
 		// The level loads at the end of the frame.

@@ -4,14 +4,13 @@ namespace UnityEngine
 {
 	public struct Color
 	{
-		public float r, g, b, a;
+		public float r, g, b;
 
 		public Color(float r, float g, float b)
 		{
 			this.r = r;
 			this.g = g;
 			this.b = b;
-			a = 1;
 		}
 
 		public static Color red => new Color(1, 0, 0);
@@ -34,7 +33,7 @@ namespace UnityEngine
 
 	public struct Vector3
 	{
-		public float x, y, z;
+		public float x;
 	}
 
 	public struct Quaternion
