@@ -146,7 +146,7 @@ namespace UnityEngine
 		{
 			Time.frameCount++;
 			Time.deltaTime = 0.1f * Time.timeScale;
-			List<MonoBehaviour> behaviours = GameObject.scene.SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+			List<MonoBehaviour> behaviours = Components<MonoBehaviour>().ToList();
 			List<MonoBehaviour> fresh = behaviours.Where(b => !b.started).ToList();
 			fresh.ForEach(b => b.started = true);
 			foreach (string message in new[] { "Awake", "Main", "Start" })
@@ -156,18 +156,16 @@ namespace UnityEngine
 				if (routine.frame < Time.frameCount && !(routine.steps.Current is WaitForEndOfFrame) && Time.time >= routine.until)
 					Step(routine);
 
-			foreach (Camera camera in GameObject.scene.SelectMany(g => g.components).OfType<Camera>().ToList())
+			foreach (Camera camera in Components<Camera>())
 				if (camera.targetTexture == null)
 					camera.Render();
 			drawn.Clear();
 			drawn.Add("scene " + scenes[Application.loadedLevel].name);
 			behaviours.ForEach(b => Call(b, "OnGUI"));
-			foreach (GameObject g in GameObject.scene)
-				foreach (Animation animation in g.components.OfType<Animation>())
-					drawn.Add("animation " + g.name + " " + animation.clip);
-			foreach (GameObject g in GameObject.scene)
-				foreach (AudioSource source in g.components.OfType<AudioSource>())
-					drawn.Add("audio " + g.name + (!source.enabled ? " off" : source.mute ? " muted" : " on"));
+			foreach (Animation animation in Components<Animation>())
+				drawn.Add("animation " + animation.gameObject.name + " " + animation.clip);
+			foreach (AudioSource source in Components<AudioSource>())
+				drawn.Add("audio " + source.gameObject.name + (!source.enabled ? " off" : source.mute ? " muted" : " on"));
 			drawn.Add("volume " + AudioListener.volume + " quality " + QualitySettings.currentLevel);
 
 			foreach (Routine routine in routines.ToList())
@@ -182,6 +180,11 @@ namespace UnityEngine
 			click = null;
 			if (show)
 				drawn.ForEach(output.WriteLine);
+		}
+
+		static IEnumerable<T> Components<T>()
+		{
+			return GameObject.scene.SelectMany(g => g.components).OfType<T>();
 		}
 
 		static bool Destroyed(Transform transform)
