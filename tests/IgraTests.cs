@@ -57,6 +57,9 @@ public class IgraTests
 		Assert.Contains("button Start", s[5]);
 		Assert.StartsWith("Scores_scena", s[8]);
 		Assert.Contains("button Meni", s[8]);
+		// Ob prvem zagonu slike ss še ni: zapiše se Nejc / 310 s prazno sliko.
+		Assert.Contains("texture 160x106", s[8]);
+		Assert.Equal(310, PlayerPrefs.GetInt("score"));
 	}
 
 	[Fact]

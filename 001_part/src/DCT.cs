@@ -34,8 +34,9 @@ public class DCT : MonoBehaviour
 		style2.fontSize = (int)(Screen.width/20*1.2); 
 		style1.normal.textColor = Color.yellow;
 		style2.normal.textColor = Color.red;
-		// ReadAllBytes throws if the file does not exist, and then ReadScores is never reached.
-		slika = NaloziSliko(Application.persistentDataPath + "/ss");
+		// Before the first saved picture there is no file; ReadScores then gives a blank one.
+		if (File.Exists(Application.persistentDataPath + "/ss"))
+			slika = NaloziSliko(Application.persistentDataPath + "/ss");
 		ReadScores();
 
 	}
@@ -50,7 +51,7 @@ public class DCT : MonoBehaviour
 		{
 			PlayerPrefs.SetString("ime", "Nejc");
 			PlayerPrefs.SetInt("score", 310);
-			// On first use this replaces the loaded image with a blank texture a third of the
+			// On first use this replaces any loaded image with a blank texture a third of the
 			// screen in size.
 			slika =new Texture2D(Screen.width/3, Screen.height/3);
 		}

@@ -53,7 +53,7 @@ public class ZaznavanjeTrka:MonoBehaviour{
 	/// </summary>
 	public int preveriScore(){
 	int mesto;
-	System.IO.StreamReader sr = System.IO.File.OpenText(
+	using System.IO.StreamReader sr = System.IO.File.OpenText(
 				Application.persistentDataPath+"/"+"scores.txt");
 
 	string line = null;
@@ -274,7 +274,7 @@ public class ZaznavanjeTrka:MonoBehaviour{
 	vratca[3]=1;
 	vratca[4]=1;
 	vratca[5]=1;
-	this.Napis = GUIStyle.none;
+	this.Napis = new GUIStyle();
     this.Napis.normal.textColor = Color.red;
     this.Napis.fontSize = 50;
 	}
