@@ -34,7 +34,7 @@ public class DCT : MonoBehaviour
 		style2.fontSize = (int)(Screen.width/20*1.2); 
 		style1.normal.textColor = Color.yellow;
 		style2.normal.textColor = Color.red;
-		// Before the first saved picture there is no file; ReadScores then gives a blank one.
+		// Before the first saved picture there is no file to read.
 		if (File.Exists(Application.persistentDataPath + "/ss"))
 			slika = NaloziSliko(Application.persistentDataPath + "/ss");
 		ReadScores();
