@@ -65,9 +65,6 @@ public class DCT : MonoBehaviour
 
 	void OnGUI()
 	{
-		int sirina = Screen.width; 
-		int visina = Screen.height; 
-		
 		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height),tekstura); 
 
 		GUI.Label(new Rect(Screen.width/2-Screen.width/4,Screen.height/40, 100, 20),"Najboljsši rezultat:", style2);
@@ -94,12 +91,12 @@ public class DCT : MonoBehaviour
 		bit.CopyTo (bool_array, 0);
 
 		//pretvori bite v desetiška števila
-		int sirinaSlike = BoolToInt (bool_array, 0, 16, true);
-		int visinaSlike = BoolToInt (bool_array, 16, 32, true);
+		int visinaSlike = BoolToInt (bool_array, 0, 16, true);
+		int sirinaSlike = BoolToInt (bool_array, 16, 32, true);
 		
-		// The first stored 16-bit value becomes visina and the second becomes sirina.
-		int sirina = visinaSlike;
-		int visina = sirinaSlike;
+		// The first stored 16-bit value is the height and the second the width.
+		int sirina = sirinaSlike;
+		int visina = visinaSlike;
 		
 		int sirinaOdst = 0;
 		int visinaOdst = 0;

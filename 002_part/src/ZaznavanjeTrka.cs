@@ -52,9 +52,8 @@ public class ZaznavanjeTrka:MonoBehaviour{
 	/// the file is missing.
 	/// </summary>
 	public int preveriScore(){
-	int mesto;
 	using System.IO.StreamReader sr = System.IO.File.OpenText(
-				Application.persistentDataPath+"/"+"scores.txt");
+				Application.persistentDataPath+"/scores.txt");
 
 	string line = null;
 	for(int i=0; i<5; i++){
@@ -63,12 +62,10 @@ public class ZaznavanjeTrka:MonoBehaviour{
 		break;
 	}
 	if (tocke > int.Parse(line.Substring(line.IndexOf("*")+1,line.LastIndexOf("*")-line.IndexOf("*")-1))){
-		mesto = i;
-		return mesto;
+		return i;
 		}
 	}
-		mesto=99;
-		return mesto;
+		return 99;
 	}
 	public GUIStyle Napis;
 	void OnGUI () {
@@ -178,8 +175,7 @@ public class ZaznavanjeTrka:MonoBehaviour{
 		
 			if (!PlayerPrefs.HasKey("score") || sc<PlayerPrefs.GetInt("score"))
 			{
-				GameObject dctObject = null;
-				dctObject = new GameObject("dctObjc");
+				GameObject dctObject = new GameObject("dctObjc");
 				dctObject.AddComponent("DCT_kreiranje");
 				PlayerPrefs.SetInt("score",(int)sc);
 				PlayerPrefs.SetString("ime","Igralec");

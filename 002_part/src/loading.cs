@@ -17,7 +17,7 @@ public class loading : MonoBehaviour
     /// </summary>
     IEnumerator spremeni()
     {
-        if (utrip == true)
+        if (utrip)
         {
             yield return new WaitForSeconds(0.2f);
             load.normal.textColor = Color.red;

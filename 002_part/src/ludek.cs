@@ -26,17 +26,15 @@ public class ludek : MonoBehaviour
         // -0.65, above -0.5 to -0.55.
         if (transform.rotation.x < -0.7f)
         {
-            float a=-0.65f;
             Quaternion t=transform.rotation;
-            t.x=a;
+            t.x=-0.65f;
             transform.rotation = t;
         }
 
         if (transform.rotation.x > -0.5f)
         {
-             float a=-0.55f;
             Quaternion t=transform.rotation;
-            t.x=a;
+            t.x=-0.55f;
             transform.rotation = t;
         }
     }

@@ -18,14 +18,12 @@ public class muzika : MonoBehaviour
     /// </summary>
     void Update()
     {
-        bool IzklopMuziko = true;
-        if (testMenu.Music == IzklopMuziko)
+        if (testMenu.Music)
         { audio.mute = true; }
         if (testMenu.Music == false)
             audio.mute = false;
 
-        bool IzklopZvok = true;
-        if (testMenu.on_off == IzklopZvok)
+        if (testMenu.on_off)
         {
             audio.enabled = true;
         }

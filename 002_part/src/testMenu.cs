@@ -34,8 +34,7 @@ public class testMenu:MonoBehaviour
 
 	
 	void Update () {
-	    bool IzklopMuziko = true;
-		if (Music==IzklopMuziko){
+		if (Music){
 			audio.mute=true;
 		}
 		if (Music==false)
@@ -44,8 +43,7 @@ public class testMenu:MonoBehaviour
 		// The slider range 0 to 10 maps to a listener volume of 0 to 1.
 		AudioListener.volume = hSliderValue/10;
 		
-		bool IzklopZvok = true;
-		if(on_off==IzklopZvok){
+		if(on_off){
 			audio.enabled = true;
 		}
 		if(on_off==false){
@@ -55,8 +53,6 @@ public class testMenu:MonoBehaviour
 	
 	void OnGUI()
 	{
-		// Always true. Each panel shows when its flag equals it.
-		bool opcije = true;
 		int sw=Screen.width;
 		int sh=Screen.height;
 		int ow=300;
@@ -86,7 +82,7 @@ public class testMenu:MonoBehaviour
 			
 		}
 		
-		if (opcije==UI3 && UI4==false && UI5==false)
+		if (UI3 && UI4==false && UI5==false)
 		{
 			if (GUI.Button(new Rect((sw-ow)/2, (sh-oh)/2+sh/-3, ow, oh),"Opis"))	
 		    UI4=true;
@@ -98,7 +94,7 @@ public class testMenu:MonoBehaviour
 		    UI3=false;
 		}
 		
-		if(UI4==opcije){
+		if(UI4){
 			string opis="S smučarjem je potrebno peljati skozi vratca.\nPri tem je potrebno pobrati čimveč cekinov.\nZa zgrešena vratca je kazen in sicer odbitek točk.\n Uživajte!!";
 			GUI.Box(new Rect((sw-ow)/2, (sh-oh)/2+sh/-3, ow, oh*4),opis);
 			if (GUI.Button(new Rect((sw-ow)/2, (sh-oh)/2+sh/9, ow, oh),"Nazaj"))		
@@ -106,7 +102,7 @@ public class testMenu:MonoBehaviour
 			}
 		
 		
-		 if(UI==opcije && UI1==false && UI2==false)
+		 if(UI && UI1==false && UI2==false)
 		 {
 		    if (GUI.Button(new Rect((sw-ow)/2, (sh-oh)/2+sh/-3, ow, oh),"Zvok"))
 		    UI1=true;
@@ -118,7 +114,7 @@ public class testMenu:MonoBehaviour
 		    UI=false;
 		 }
 		
-		if(UI1==opcije){
+		if(UI1){
 		    if(GUI.Button(new Rect((sw-ow)/2, (sh-oh)/2+sh/-3, ow, oh),"Zvok On"))	
 		    on_off=true;
 		    if(GUI.Button(new Rect((sw-ow)/2, (sh-oh)/2+sh/-6, ow, oh),"Zvok Off"))	
@@ -127,7 +123,7 @@ public class testMenu:MonoBehaviour
 		    UI1=false;
 		  }
 		
-		if(UI2==opcije){
+		if(UI2){
 		    // Sets the quality level by name.
 		    if (GUI.Button(new Rect((sw-ow)/2, (sh-oh)/2+sh/-3, ow, oh),"Low"))
 		  	QualitySettings.currentLevel=QualityLevel.Fastest;
